@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ArrowEffect : MonoBehaviour 
+{
+	void Start ()
+	{
+		iTween.ScaleTo(gameObject,iTween.Hash("x", .98, "loopType", iTween.LoopType.pingPong, "speed", .1f, "easeType", iTween.EaseType.linear));
+
+    }
+
+	void Update()
+	{
+	}
+}

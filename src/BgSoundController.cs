@@ -1,0 +1,24 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+public class BgSoundController : MonoBehaviour
+{
+	private static BgSoundController instance = null;
+	
+	public static BgSoundController Instance
+	{
+		get { return instance; }
+	}
+	
+	void Awake()
+	{
+		if(instance != null && instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+}
