@@ -111,9 +111,9 @@ public class BarFillingScript : MonoBehaviour {
 
 					GameManager.Instance.barCount = 0;
 					GameManager.Instance.filling = 0f;
-					GameObject.Find ("0 GAME CONTR").GetComponent<GamePlayScript> ().init_Game ();
+					GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().init_Game ();
 					iTween.MoveTo (GameObject.Find ("Loading"), iTween.Hash ("x", 0f, "y", 0f, "time", 0.1f, "islocal", true, "delay", 0f, "easetype", iTween.EaseType.easeOutElastic));
-					GameObject.Find ("0 GAME CONTR").GetComponent<GamePlayScript> ().Last_Level_Cont ();
+					GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().Last_Level_Cont ();
 					GameObject.Find ("BgBar").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 					GameObject.Find ("bar").GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, GameManager.Instance.filling, 1);
 					Debug.Log ("this is the ....");
@@ -149,7 +149,7 @@ public class BarFillingScript : MonoBehaviour {
 		threetime = false;
 		fourtime = false;
 		firstTime = false;
-		GameObject.Find ("0 GAME CONTR").GetComponent<GamePlayScript> ().btnOk ();
+		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().btnOk ();
 
 		for (int i = 1; i < 5; i++) {
 			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().onetime = false;
@@ -203,7 +203,7 @@ public class BarFillingScript : MonoBehaviour {
 
 		GameObject.Find ("BgBar").GetComponent<tk2dSprite>().color = new Color (1,1,1,0);
 		GameObject.Find ("bar").GetComponent<tk2dClippedSprite>().color = new Color(1,1,1,0);
-		GameObject.Find("0 GAME CONTR").GetComponent<GamePlayScript>().ColorChangeToZero();
+		GameObject.Find("0_GAME_CONTROLLER").GetComponent<GamePlayScript>().ColorChangeToZero();
 		yield return new WaitForSeconds (.5f);
 		if (PlayerPrefs.GetInt ("levelConditions") == 8) {
 			iTween.MoveTo (GameObject.Find("Win"), iTween.Hash("x", 0f, "y", 0f, "time", 1f, "islocal",

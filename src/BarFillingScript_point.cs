@@ -256,6 +256,7 @@ public class BarFillingScript_point : MonoBehaviour {
 			GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().ANIMATION ();
 		}
 		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().init_Game ();
+		GameManager.Instance.win = true;
 		StartCoroutine (TEDY_SIM_SIM ());
 
 	}
