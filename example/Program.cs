@@ -124,10 +124,11 @@ static class Program
 		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-		Obj("bg").AddComponent<Renderer>().sharedMaterial = backgroundMaterial;
+		GameObject background = Obj("bg");
+		background.AddComponent<Renderer>().sharedMaterial = backgroundMaterial;
+		background.AddComponent<bgScrollling>().speed = 0.1f;
 		Obj("collision").AddComponent<ParticleSystem>().gameObject.AddComponent<Renderer>();
 		Obj("partical1").AddComponent<ParticleSystem>().gameObject.AddComponent<Renderer>();
-		GameObject.Find("bg").AddComponent<bgScrollling>().speed = 0.1f;
 		Obj("clouds", null, 0, 3).AddComponent<ScrollScript>();
 		Obj("wheel", null, -4, -2).AddComponent<RotateScript>();
 		Obj("gear", null, 4, 3).AddComponent<Rotation>();
