@@ -14,6 +14,7 @@ public class Drag : MonoBehaviour {
 
 	void OnMouseDown()
 	{
+		screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		// Offset keeps the grab point under the cursor, so the object doesn't jump to the pointer.
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 

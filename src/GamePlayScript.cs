@@ -228,7 +228,8 @@ public class GamePlayScript : MonoBehaviour
 	IEnumerator TimeZero()
 	{
 		yield return new WaitForSeconds(1f);
-		Time.timeScale = 0 ;
+		if (GetComponent<timeManager>().pause)
+			Time.timeScale = 0 ;
 	}
 
 	void btnMenu()

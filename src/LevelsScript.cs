@@ -32,6 +32,7 @@ public class LevelsScript : MonoBehaviour
 	void btnPlay (int num)
 	{
 		if (!btnPress && num <= PlayerPrefs.GetInt ("Level")) {
+			btnPress = true;
 			iTween.MoveTo(GameObject.Find("selectL"),iTween.Hash("x",-8f,"time",0.5f,"easetype",iTween.EaseType.easeOutBack));
 			iTween.MoveTo(GameObject.Find("Levels"),iTween.Hash("x",7f,"time",0.4f,"easetype",iTween.EaseType.linear));
 			
@@ -69,7 +70,7 @@ public class LevelsScript : MonoBehaviour
 		for(int i = 1; i < 5; i++) {
 			test = GameObject.Find ("lve"+i);
 			pos = GameObject.Find("l"+i).transform.position;
-			iTween.MoveTo(test,iTween.Hash("position",pos,"time ",0.1f,"delay",delay,"easetype ",iTween.EaseType.easeOutElastic));
+			iTween.MoveTo(test,iTween.Hash("position",pos,"time",0.1f,"delay",delay,"easetype",iTween.EaseType.easeOutElastic));
 			delay = delay+0.1f;
 		}
 	}

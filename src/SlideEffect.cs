@@ -30,7 +30,9 @@ public class SlideEffect : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		iTween.RotateTo(gameObject,iTween.Hash(axis,angle,"time",time,"speed",speed,"onComplete","rotateDone","onCompleteTarget",gameObject));
 		yield return new WaitForSeconds(time);
-		// Removes only this component after the rotation time; the GameObject stays.
+		while (!isSlideEffectDone)
+			yield return null;
+		// Removes only this component once the rotation is done; the GameObject stays.
 		Destroy(gameObject.GetComponent<SlideEffect>());
 	}
 

@@ -99,7 +99,11 @@ public class TsAdsManager : MonoBehaviour
 
     public static void ShowAdmobInterstitial()
     {
-        interstitial.Show();
+        if (interstitial.IsLoaded())
+        {
+            interstitial.Show();
+            InitializeAdmobInterstitial();
+        }
     }
 
     private static AdRequest createAdRequest()

@@ -32,9 +32,17 @@ namespace GoogleMobileAds.Api
 	public class InterstitialAd
 	{
 		readonly string adUnitId;
+		bool loaded;
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
-		public void LoadAd(AdRequest request) { Console.WriteLine("[admob] interstitial " + adUnitId + " loaded"); }
-		public void Show() { Console.WriteLine("[admob] interstitial shown"); }
+		public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("[admob] interstitial " + adUnitId + " loaded"); }
+		public bool IsLoaded() { return loaded; }
+
+		/// <summary>An ad shows once: shown again, or never loaded, it shows nothing.</summary>
+		public void Show()
+		{
+			Console.WriteLine(loaded ? "[admob] interstitial shown" : "[admob] interstitial not loaded, nothing shown");
+			loaded = false;
+		}
 	}
 }
 

@@ -65,8 +65,10 @@ namespace UnityEngine
 			get { return Object.FindObjectsOfType<Camera>(false).FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); }
 		}
 
-		/// <summary>Plain mapping: 100 screen pixels to a world unit, from the camera's position.</summary>
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + new Vector3(p.x / 100f, p.y / 100f, p.z); }
+		// A perspective camera at its position, looking along z with the screen's centre at (0, 0):
+		// at depth d, 1000 / d screen pixels make a world unit.
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + new Vector3(p.x * p.z / 1000f, p.y * p.z / 1000f, p.z); }
+		public Vector3 WorldToScreenPoint(Vector3 p) { Vector3 d = p - transform.position; return new Vector3(d.x * 1000f / d.z, d.y * 1000f / d.z, d.z); }
 	}
 
 	public class Rigidbody : Component

@@ -123,7 +123,7 @@ public class GamePlayTests
 		Assert.Contains("[unityads] ad shown\n[scene] 2 2_GamePlay", run.Output);
 		Assert.Contains("[chartboost] interstitial shown at Default\n3\n[scene] 2 2_GamePlay", run.Output);
 		Assert.Contains("sprite Level-3", run.Shown("L_X")[0]);
-		Assert.Contains("[admob] interstitial shown\n[scene] 0 0_MainMenu", run.Output);
+		Assert.Contains("[admob] interstitial shown\n[admob] interstitial sample-interstitial-id loaded\n[scene] 0 0_MainMenu", run.Output);
 	}
 
 	[Fact]

@@ -32,12 +32,12 @@ public class MenuTests
 	[Fact]
 	public void LevelSelectUnlocksLevelOneOnFirstRunAndPlaysIt()
 	{
-		ExampleRun run = new ExampleRun("", "send MainMenu btnPlay\nwait 1.5\nshow u1\nshow u2\nshow lve4\nshow l4\nsend LevelSelect btnPlay 1\nwait 1.2\n");
+		ExampleRun run = new ExampleRun("", "send MainMenu btnPlay\nwait 1.5\nshow u1\nshow u2\nshow lve4\nshow l4\nsend LevelSelect btnPlay 1\nwait 0.3\nsend LevelSelect btnPlay 1\nwait 1.2\n");
 		Assert.Contains("Level=1", run.Prefs);
 		Assert.Contains("u1: inactive", run.Output);
 		Assert.Contains("u2: active", run.Output);
 		Assert.Equal(ExampleRun.Numbers(run.Shown("l4")[0], "pos"), ExampleRun.Numbers(run.Shown("lve4")[0], "pos"));
-		Assert.Contains("[admob] interstitial shown", run.Output);
+		Assert.Single(run.Lines("[admob] interstitial shown"));
 		Assert.Contains("levelConditions=1", run.Prefs);
 		Assert.Contains("[scene] 2 2_GamePlay", run.Output);
 	}
@@ -56,13 +56,14 @@ public class MenuTests
 	public void AdsAreSetUpOnceAndShownOnDemand()
 	{
 		ExampleRun run = new ExampleRun("Level=1\n", "wait 0.1\nsend AdsManager HideAdmob\nsend AdsManager VisibleAdmob\nsend AdsManager LoadMoreFun\n" +
-			ExampleRun.Play(1) + "send 0_GAME_CONTROLLER btnReplay\nwait 0.1\nsend 0_GAME_CONTROLLER btnMenu\nwait 0.1\n");
+			ExampleRun.Play(1) + "send 0_GAME_CONTROLLER btnReplay\nwait 0.1\nsend 0_GAME_CONTROLLER btnMenu\nwait 0.1\n" + ExampleRun.Play(1));
 		foreach (string setUp in new[] { "[admob] banner sample-banner-id loaded at Top", "[unityads] initialized sample-unity-id", "[chartboost] interstitial cached at Default" })
 			Assert.Single(run.Lines(setUp));
 		Assert.Contains("[admob] banner hidden\n[admob] banner shown\n", run.Output);
 		Assert.Contains("OpenURL market://search?q=pub:Sample Games Five", run.Output);
 		Assert.Single(run.Lines("[unityads] ad shown"));
 		Assert.Equal(2, run.Lines("[scene] 0").Length);
+		Assert.Equal(3, run.Lines("[admob] interstitial shown").Length);
 	}
 
 	[Fact]
@@ -74,7 +75,7 @@ public class MenuTests
 		Console.SetOut(output);
 		TsAdsManager.ShowUnityAd();
 		Console.SetOut(console);
-		Assert.Equal("[admob] interstitial shown\n", output.ToString());
+		Assert.Equal("[admob] interstitial shown\n[admob] interstitial  loaded\n", output.ToString());
 	}
 
 	[Fact]
