@@ -16,7 +16,7 @@ public class GamePlayScript : MonoBehaviour
 	public GameObject Destination_cube;
 	public GameObject Ann_walk;
 	public GameObject Ann_jump;
-	GameObject trk123;
+	GameObject firstStop;
 	int it_is_a_variable_to_rotate_the_bus_according_to_busstop = 1;
 	
 	public void OPPO() {
@@ -31,7 +31,7 @@ public class GamePlayScript : MonoBehaviour
 		FOR_ANIM.transform.rotation = Truck.transform.rotation;
 		FOR_ANIM.transform.eulerAngles = new Vector3(FOR_ANIM.transform.eulerAngles.x, GameObject.Find("Stp"+it_is_a_variable_to_rotate_the_bus_according_to_busstop).transform.eulerAngles.y-180, 0);
 		GameObject.Find("Stp"+it_is_a_variable_to_rotate_the_bus_according_to_busstop).GetComponent<BarFillingScript_point>().stop.SetActive(false);
-		abcdefg();
+		startPassengers();
 	}
 
 	public void ANIMATION (int i) {
@@ -41,10 +41,10 @@ public class GamePlayScript : MonoBehaviour
 		FOR_ANIM.transform.rotation = Truck.transform.rotation;
 		FOR_ANIM.transform.eulerAngles = new Vector3(FOR_ANIM.transform.eulerAngles.x, GameObject.Find("Stp"+i).transform.eulerAngles.y-180, 0);
 		GameObject.Find("Stp"+i).GetComponent<BarFillingScript_point>().stop.SetActive(false);
-		abcdefg();
+		startPassengers();
 	}
 	
-	void abcdefg () {
+	void startPassengers () {
 		if (PlayerPrefs.GetInt ("levelConditions") == 1 || PlayerPrefs.GetInt ("levelConditions") == 5) {
 			Debug.Log ("nanananannanaa");
 			Ann_jump.SetActive (true);
@@ -96,17 +96,17 @@ public class GamePlayScript : MonoBehaviour
 		Delivery_Point.transform.localPosition = new Vector3 (305.2f,-2.65f,-125.2f);
 		Delivery_Point.transform.localRotation = Quaternion.Euler (0, 180, 0);
 	}
-	void Debug_position()
+	void Debug_brakeInput()
 	{
 		Debug.Log (Truck.GetComponent<RCCCarControllerV2>().brakeInput);
 	}
 	void Start () 
 	{
-		trk123 = GameObject.Find ("Stp"+1);
+		firstStop = GameObject.Find ("Stp"+1);
 		GameManager.Instance.GAME_OVER_ONCE = true;
 		levels_data_RESET ();
 		GameManager.Instance.ifLevelContinued = false;
-		Debug_position ();
+		Debug_brakeInput ();
 		init_Game ();
 		GameObject.Find ("L_X").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find ("L_X").GetComponent<tk2dSprite> ().Collection.GetSpriteIdByName ("Level-"+ PlayerPrefs.GetInt("levelConditions")));
 		iTween.MoveTo(GameObject.Find("Level_X"),iTween.Hash("x",0f,"y",0f,"time",1f,"islocal",true,"delay",0.5f,"easetype",iTween.EaseType.linear));
@@ -207,8 +207,7 @@ public class GamePlayScript : MonoBehaviour
 	void btnNextLevel()
 	{
 		TsAdsManager.ShowChartboost();
-		int temp = PlayerPrefs.GetInt ("levelConditions") + 1;
-		PlayerPrefs.SetInt ("levelConditions", temp);
+		PlayerPrefs.SetInt ("levelConditions", PlayerPrefs.GetInt ("levelConditions") + 1);
 		Debug.Log (PlayerPrefs.GetInt ("levelConditions"));
 		Application.LoadLevel(2);
 	}
@@ -309,8 +308,8 @@ public class GamePlayScript : MonoBehaviour
 		GameObject.Find("Stp"+i).GetComponent<BarFillingScript_point>().Script_On = true;
 		GameObject.Find("Stp"+i).GetComponent<BarFillingScript_point>().uniqueScript = true;
 		GameObject.Find("Stp"+i).transform.GetChild(1).GetComponent<SpriteRenderer>().enabled = true;
-		GameObject dsdfg = GameObject.Find ("Stp" + i); 
-		Destination_cube.transform.position = new Vector3(dsdfg.transform.position.x,Destination_cube.transform.position.y,dsdfg.transform.position.z);
+		GameObject dPoint = GameObject.Find ("Stp" + i); 
+		Destination_cube.transform.position = new Vector3(dPoint.transform.position.x,Destination_cube.transform.position.y,dPoint.transform.position.z);
 	}
 
 	void levels_data_RESET () {
@@ -327,7 +326,7 @@ public class GamePlayScript : MonoBehaviour
 	}
 
 	void CAM_MAP_ON() {
-		Debug_position ();
+		Debug_brakeInput ();
 		btnPause1 ();
 		CAM_MAP.SetActive (true);
 	}
