@@ -6,9 +6,9 @@ public class BarFillingScript_point : MonoBehaviour {
 
 
 	public GameObject[] tires = new GameObject[4];
-	bool[] bools = new bool[4];
+	bool[] tireInside = new bool[4];
 
-	private GameObject trk123;
+	private GameObject firstStop;
 	public GameObject main_player;
 
 
@@ -21,14 +21,14 @@ public class BarFillingScript_point : MonoBehaviour {
 	{
 
 		for (int a = 0; a < 4; a++) {
-			bools [a] = false;
+			tireInside [a] = false;
 		}
 
 	}
 	// Use this for initialization
 	void Start () {
 
-		trk123 = GameObject.Find ("Stp1");
+		firstStop = GameObject.Find ("Stp1");
 
 
 
@@ -63,12 +63,12 @@ public class BarFillingScript_point : MonoBehaviour {
 
 			for (int a = 0; a < 4; a++) {
 
-				if (other.transform.name == tires [a].name && !bools[a] ) {
+				if (other.transform.name == tires [a].name && !tireInside[a] ) {
 				
 					
 					GameManager.Instance.barCount++;
 					GameManager.Instance.filling += 0.25f;
-					bools[a] = true;
+					tireInside[a] = true;
 				}
 
 			}
@@ -85,11 +85,11 @@ public class BarFillingScript_point : MonoBehaviour {
 
 			for (int a = 0; a < 4; a++) {
 
-				if (other.transform.name == tires [a].name && bools[a]) {
+				if (other.transform.name == tires [a].name && tireInside[a]) {
 				
 					GameManager.Instance.barCount--;
 					GameManager.Instance.filling -= 0.25f;
-					bools[a] = false;
+					tireInside[a] = false;
 				}
 
 			}
@@ -178,7 +178,7 @@ public class BarFillingScript_point : MonoBehaviour {
 
 	}
 
-	IEnumerator sim1(int stop)
+	IEnumerator nextStop(int stop)
 	{
 
 
@@ -257,11 +257,11 @@ public class BarFillingScript_point : MonoBehaviour {
 		}
 		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().init_Game ();
 		GameManager.Instance.win = true;
-		StartCoroutine (TEDY_SIM_SIM ());
+		StartCoroutine (showLevelComplete ());
 
 	}
 
-	IEnumerator TEDY_SIM_SIM()
+	IEnumerator showLevelComplete()
 	{
 		yield return new WaitForSeconds (3f);
 		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().OPPO ();
@@ -291,7 +291,7 @@ public class BarFillingScript_point : MonoBehaviour {
 		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().init_Game ();
 		GameManager.Instance.next_stop = stop;
 		init ();
-		StartCoroutine (sim1 (stop));
+		StartCoroutine (nextStop (stop));
 	}
 
 
@@ -304,11 +304,11 @@ public class BarFillingScript_point : MonoBehaviour {
 
 			if (GameManager.Instance.level1 == 1) {
 
-				trk123.transform.localPosition = new Vector3 (642.71f, -2.65f, -535.54f);
-				trk123.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+				firstStop.transform.localPosition = new Vector3 (642.71f, -2.65f, -535.54f);
+				firstStop.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
 			} else if (GameManager.Instance.level1 == 2) {
-				trk123.transform.localPosition = new Vector3 (442.08f, -2.65f, -672.91f);
-				trk123.transform.localRotation = Quaternion.Euler (0.0f, 90f, 0f);
+				firstStop.transform.localPosition = new Vector3 (442.08f, -2.65f, -672.91f);
+				firstStop.transform.localRotation = Quaternion.Euler (0.0f, 90f, 0f);
 			}
 
 
@@ -319,20 +319,20 @@ public class BarFillingScript_point : MonoBehaviour {
 
 			if (GameManager.Instance.level2 == 1) {
 
-				trk123.transform.localPosition = new Vector3 (550.49f, -2.65f, -430.74f);
-				trk123.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+				firstStop.transform.localPosition = new Vector3 (550.49f, -2.65f, -430.74f);
+				firstStop.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
 
 			} else if (GameManager.Instance.level2 == 2) {
 
-				trk123.transform.localPosition = new Vector3 (542.51f, -2.65f, -269.66f);
-				trk123.transform.localRotation = Quaternion.Euler (0f, 270f, 0f);
+				firstStop.transform.localPosition = new Vector3 (542.51f, -2.65f, -269.66f);
+				firstStop.transform.localRotation = Quaternion.Euler (0f, 270f, 0f);
 			} else if (GameManager.Instance.level2 == 3) {
-				trk123.transform.localPosition = new Vector3 (639.3f, -2.65f, -278.09f);
-				trk123.transform.localRotation = Quaternion.Euler (0f, 353.02f, 0f);
+				firstStop.transform.localPosition = new Vector3 (639.3f, -2.65f, -278.09f);
+				firstStop.transform.localRotation = Quaternion.Euler (0f, 353.02f, 0f);
 			
 			} else if (GameManager.Instance.level2 == 4) {
-				trk123.transform.localPosition = new Vector3 (697.99f, -2.65f, -430.74f);
-				trk123.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+				firstStop.transform.localPosition = new Vector3 (697.99f, -2.65f, -430.74f);
+				firstStop.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
 			}
 
 		} 
