@@ -6,10 +6,10 @@ public class BarFillingScript : MonoBehaviour {
 	public bool uniqueScript;
 	int intx;
 
-	bool onetime;
-	bool twotime;
-	bool threetime;
-	bool fourtime;
+	bool col1In;
+	bool col2In;
+	bool col3In;
+	bool col4In;
 	private bool firstTime;
 
 	public GameObject ckck;
@@ -30,31 +30,31 @@ public class BarFillingScript : MonoBehaviour {
 			GameObject.Find ("BgBar").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 1);
 
 
-			if (gameObject.transform.name == "Col1" && !onetime) {
+			if (gameObject.transform.name == "Col1" && !col1In) {
 
 				GameManager.Instance.barCount++;
 				GameManager.Instance.filling += 0.25f;
-				onetime = true;
+				col1In = true;
 
 			}
-			if (gameObject.transform.name == "Col2" && !twotime) {
+			if (gameObject.transform.name == "Col2" && !col2In) {
 				GameManager.Instance.barCount++;
 				GameManager.Instance.filling += 0.25f;
-				twotime = true;
+				col2In = true;
 
 			}
-			if (gameObject.transform.name == "Col3" && !threetime) {
+			if (gameObject.transform.name == "Col3" && !col3In) {
 
 				GameManager.Instance.barCount++;
 				GameManager.Instance.filling += 0.25f;
-				threetime = true;
+				col3In = true;
 
 			}
-			if (gameObject.transform.name == "Col4" && !fourtime) {
+			if (gameObject.transform.name == "Col4" && !col4In) {
 
 				GameManager.Instance.barCount++;
 				GameManager.Instance.filling += 0.25f;
-				fourtime = true;
+				col4In = true;
 
 			}
 		}
@@ -62,28 +62,28 @@ public class BarFillingScript : MonoBehaviour {
 
 	void OnTriggerExit(Collider other) {
 		if (other.transform.name == "DeliveryPoint") {
-			if (gameObject.transform.name == "Col1" && onetime ) {
+			if (gameObject.transform.name == "Col1" && col1In ) {
 
 				GameManager.Instance.barCount--;
 				GameManager.Instance.filling -= 0.25f;
-				onetime = false;
+				col1In = false;
 			}
-			if (gameObject.transform.name == "Col2" && twotime) {
+			if (gameObject.transform.name == "Col2" && col2In) {
 				GameManager.Instance.barCount--;
 				GameManager.Instance.filling -= 0.25f;
-				twotime = false;
+				col2In = false;
 			}
-			if (gameObject.transform.name == "Col3" && threetime ) {
+			if (gameObject.transform.name == "Col3" && col3In ) {
 
 				GameManager.Instance.barCount--;
 				GameManager.Instance.filling -= 0.25f;
-				threetime = false;
+				col3In = false;
 			}
-			if (gameObject.transform.name == "Col4" && fourtime   ) {
+			if (gameObject.transform.name == "Col4" && col4In   ) {
 
 				GameManager.Instance.barCount--;
 				GameManager.Instance.filling -= 0.25f;
-				fourtime = false;
+				col4In = false;
 			}
 			if (GameManager.Instance.barCount == 0) {
 				GameObject.Find ("BgBar").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
@@ -117,14 +117,14 @@ public class BarFillingScript : MonoBehaviour {
 					GameObject.Find ("BgBar").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 					GameObject.Find ("bar").GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, GameManager.Instance.filling, 1);
 					Debug.Log ("this is the ....");
-					onetime = false;
-					twotime = false;
-					threetime = false;
-					fourtime = false;
+					col1In = false;
+					col2In = false;
+					col3In = false;
+					col4In = false;
 					firstTime = false;
 
 					iTween.ScaleTo (GameObject.Find ("loadingBar"), iTween.Hash ("x", 1.32f, "time", 2f, "delay", 0.1f, "easetype", iTween.EaseType.linear));
-					StartCoroutine (sim1 ());
+					StartCoroutine (finishLoading ());
 
 				}
 			
@@ -135,7 +135,7 @@ public class BarFillingScript : MonoBehaviour {
 
 	}
 
-	IEnumerator sim1()
+	IEnumerator finishLoading()
 	{
 
 		
@@ -144,18 +144,18 @@ public class BarFillingScript : MonoBehaviour {
 		GameManager.Instance.endLevelLoadContainer = false;
 		iTween.MoveTo (GameObject.Find ("Loading"), iTween.Hash ("x", 10f, "y", 10f, "time", 0.1f, "islocal", true, "delay", 0f, "easetype", iTween.EaseType.easeOutElastic));
 		yield  return new WaitForSeconds (0.2f);
-		onetime = false;
-		twotime = false;
-		threetime = false;
-		fourtime = false;
+		col1In = false;
+		col2In = false;
+		col3In = false;
+		col4In = false;
 		firstTime = false;
 		GameObject.Find ("0_GAME_CONTROLLER").GetComponent<GamePlayScript> ().btnOk ();
 
 		for (int i = 1; i < 5; i++) {
-			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().onetime = false;
-			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().twotime = false;
-			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().threetime = false;
-			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().fourtime = false;
+			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().col1In = false;
+			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().col2In = false;
+			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().col3In = false;
+			GameObject.Find ("Col" + i).GetComponent<BarFillingScript> ().col4In = false;
 		}
 	
 	}
