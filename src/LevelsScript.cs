@@ -7,7 +7,7 @@ public class LevelsScript : MonoBehaviour
 	
 	public GameObject loadingMenu;
 	
-	float x_;
+	float barFill;
 	
 	void Start ()
 	{
@@ -42,35 +42,35 @@ public class LevelsScript : MonoBehaviour
 			TsAdsManager.ShowAdmobInterstitial();
 			
 			PlayerPrefs.SetInt ("levelConditions", num);
-			StartCoroutine(sim1());
+			StartCoroutine(loadNextScene());
 		}
 	}
-	IEnumerator sim1() {
+	IEnumerator loadNextScene() {
 		yield return new WaitForSeconds (1.1f);
-		StartCoroutine (BAR_ ());
+		StartCoroutine (fillLoadingBar ());
 		Application.LoadLevelAsync (Application.loadedLevel + 1);
 	}
 	
-	IEnumerator BAR_ ()
+	IEnumerator fillLoadingBar ()
 	{
 		float time = 0.01F;
 		float val = 0.0025F;
 		for (int i=0; i<400; i++) {
-			x_ = x_ + val;
+			barFill = barFill + val;
 			yield return new WaitForSeconds (time);
-			GameObject.Find("loadingBar1").GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f,0f,x_,1f);
+			GameObject.Find("loadingBar1").GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0f,0f,barFill,1f);
 		}
 		
 	}
 	
 	void START_UP () {
 		Vector3 pos;
-		GameObject test;
+		GameObject level;
 		float delay = 0f;
 		for(int i = 1; i < 5; i++) {
-			test = GameObject.Find ("lve"+i);
+			level = GameObject.Find ("lve"+i);
 			pos = GameObject.Find("l"+i).transform.position;
-			iTween.MoveTo(test,iTween.Hash("position",pos,"time",0.1f,"delay",delay,"easetype",iTween.EaseType.easeOutElastic));
+			iTween.MoveTo(level,iTween.Hash("position",pos,"time",0.1f,"delay",delay,"easetype",iTween.EaseType.easeOutElastic));
 			delay = delay+0.1f;
 		}
 	}
