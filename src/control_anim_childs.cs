@@ -6,7 +6,7 @@ public class control_anim_childs : MonoBehaviour {
 	public GameObject jmp;
 	public int total_child;
 	private int count;
-	private bool bool1;
+	private bool jumpShown;
 	// Use this for initialization
 	void Start () {
 		init_walk ();
@@ -29,32 +29,32 @@ public class control_anim_childs : MonoBehaviour {
 		wlk.SetActive(false);
 		jmp.transform.position = wlk.transform.position;
 		jmp.SetActive(true);
-		bool1=true;
+		jumpShown=true;
 	}
 
 	// Update is called once per frame
 	void Update () {
 
-		// Hides the jump once its first child's animation stops; bool1 makes this run once.
-		if(bool1)
+		// Hides the jump once its first child's animation stops; jumpShown makes this run once.
+		if(jumpShown)
 		if(jmp)
 		if(jmp.transform.GetChild(0).GetComponent<Animation>().isPlaying==false)
 		{ 
-				bool1=false;
+				jumpShown=false;
 				Debug.Log("aya");
-				dis(jmp);
+				hide(jmp);
 
 		}			
 
 
 	}
 
-	void dis(GameObject d)
+	void hide(GameObject d)
 	{
 		count++;
 		d.SetActive (false);
 	}
-	void enb(GameObject d)
+	void show(GameObject d)
 	{
 		d.SetActive (true);
 	}
