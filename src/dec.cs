@@ -13,7 +13,7 @@ public class dec : MonoBehaviour {
 			{
 				GameManager.Instance.GAME_OVER_ONCE =true;
 				
-				iTween.MoveTo(GameObject.Find("GameOver"),iTween.Hash("x", (float)(0),"y",(float)(0),"time" , 1.0f , "islocal" , true , "easetype" , iTween.EaseType.easeOutElastic)) ;
+				iTween.MoveTo(GameObject.Find("GameOver"),iTween.Hash("x", 0f,"y",0f,"time" , 1.0f , "islocal" , true , "easetype" , iTween.EaseType.easeOutElastic)) ;
 				
 				Debug.Log(tagName);
 				GameManager.Instance.gameover = true;
