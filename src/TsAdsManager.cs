@@ -124,11 +124,9 @@ public class TsAdsManager : MonoBehaviour
 
     public void InitializeUnityAds()
     {
-        string appId = null;
-            appId = AndroidUnityIDLoc;
         if (Advertisement.isSupported)
         {
-            Advertisement.Initialize(appId);
+            Advertisement.Initialize(AndroidUnityIDLoc);
         }
     }
     public static void ShowUnityAd()
